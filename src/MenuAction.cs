@@ -372,6 +372,7 @@ public class MenuAction : MonoBehaviour {
 	
 	//SE再生
 	public void PlaySE(){
+		SetAudio();
 		AudioSE.Play();
 	}
 	

@@ -52,9 +52,12 @@ namespace UnityEngine
 			go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static Object FindObjectOfType(Type type)
+		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
+
+		public static Object[] FindObjectsOfType(Type type)
 		{
-			return Host.components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed && !c.pendingDestroy && c.gameObject.activeInHierarchy);
+			IEnumerable<Object> all = type == typeof(GameObject) ? Host.objects.Cast<Object>() : Host.components;
+			return all.Where(o => type.IsInstanceOfType(o) && !o.destroyed && !o.pendingDestroy && (o as GameObject ?? ((Component)o).gameObject).activeInHierarchy).ToArray();
 		}
 	}
 
@@ -109,6 +112,8 @@ namespace UnityEngine
 		{
 			return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
 		}
+
+		public T[] GetComponents<T>() where T : Component { return components.OfType<T>().Where(c => !c.destroyed).ToArray(); }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
