@@ -34,6 +34,8 @@ namespace UnityEngine
 		/// <summary>Forgets every object, timer and the clock: a new run of the program.</summary>
 		public static void Reset()
 		{
+			foreach (Component c in components) { c.destroyed = true; }
+			foreach (GameObject go in objects) { go.destroyed = true; }
 			objects = new List<GameObject>();
 			components = new List<Component>();
 			timers = new List<(float, Object, Action)>();

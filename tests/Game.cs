@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is global: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the game as the player does, with typed commands, PlayerPrefs in a temporary
+/// file and the log captured.</summary>
+public sealed class Game : IDisposable {
+	readonly StringWriter log = new StringWriter();
+	readonly TextWriter console = Console.Out;
+	readonly string prefs = Path.GetTempFileName();
+
+	public Game(string platform = "windows"){
+		PlayerPrefs.path = prefs;
+		Application.platform = Commands.Platform(platform);
+		Console.SetOut(log);
+		Commands.Start();
+	}
+
+	/// <summary>Runs the commands and returns what they printed.</summary>
+	public string Do(params string[] lines){
+		int at = log.GetStringBuilder().Length;
+		foreach(string line in lines){
+			Commands.Execute(line);
+		}
+		return log.ToString().Substring(at);
+	}
+
+	/// <summary>Calls the game's code directly and returns what it printed.</summary>
+	public string Run(Action act){
+		int at = log.GetStringBuilder().Length;
+		act();
+		return log.ToString().Substring(at);
+	}
+
+	/// <summary>A new run of the program on the same saved data.</summary>
+	public void Restart(){ Commands.Start(); }
+
+	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+	public static GameAdmin Admin { get { return Get<GameAdmin>("/GameAdmin"); } }
+
+	/// <summary>Title menu open.</summary>
+	public string ToTitleMenu(){ return Do("wait 30", "press return", "wait 40"); }
+
+	/// <summary>The game scene loaded, the growth box open, in menu mode.</summary>
+	public string ToGame(){ ToTitleMenu(); return Do("click btnStart", "wait 130"); }
+
+	/// <summary>From the growth box to main mode.</summary>
+	public string Play(){ return Do("click btnStart", "wait 121"); }
+
+	public void Dispose(){
+		Console.SetOut(console);
+		File.Delete(prefs);
+	}
+}
