@@ -25,6 +25,7 @@ using UnityEngine.EventSystems;
 public static class Scenes {
 
 	public static string RankingUrl = "http://127.0.0.1:8080/";	// the start sets it from --ranking
+	static string strButtonSound;		// the MenuAction method that sounds a button in this scene
 
 	public static void Register(){
 		Host.AddScene("AKI_TITLE", BuildTitle);
@@ -33,6 +34,7 @@ public static class Scenes {
 
 #region AKI_TITLE
 	static void BuildTitle(){
+		strButtonSound = "SubmitAction";
 		GameObject prefabs = Prefabs();
 
 		// dog for GameAdmin.AddWanko
@@ -101,6 +103,7 @@ public static class Scenes {
 
 #region AKI
 	static void BuildGame(){
+		strButtonSound = "PlaySE";
 		GameObject prefabs = Prefabs();
 		MenuManager mm = Common(null);
 		Text txtSpeed = Txt(mm.transform.parent.gameObject, "txtSpeed", "spd:0.00");
@@ -134,8 +137,9 @@ public static class Scenes {
 		GameObject popup = Obj("popup", prefabs);
 		popup.AddComponent<TextMesh>().text = "+1";
 		popup.AddComponent<TimeClose>();
-		GameObject momiji = Leaf(prefabs, "momiji", fall_momiji.enTYPE.momiji, popup);
-		GameObject golden = Leaf(prefabs, "golden", fall_momiji.enTYPE.golden, popup);
+		AudioClip seGet = Clip("se_get");
+		GameObject momiji = Leaf(prefabs, "momiji", fall_momiji.enTYPE.momiji, popup, seGet);
+		GameObject golden = Leaf(prefabs, "golden", fall_momiji.enTYPE.golden, popup, seGet);
 		GameObject iga = Spr(Obj("objIgaguri", prefabs), "igaguri");
 		iga.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 		iga.AddComponent<Rigidbody>().drag = 1f;
@@ -219,7 +223,13 @@ public static class Scenes {
 		Sld(grow, "sldJump", "Jump", MenuSlider.enVARIANT.jump, null, 1, 9);
 		Sld(grow, "sldScale", "Basket", MenuSlider.enVARIANT.scale, null, 1, 9);
 		Sld(grow, "sldStage", "Stage", MenuSlider.enVARIANT.lv, "column_stage", 1, 8);
-		Btn(grow, "btnStart", "Start", "StartGame").evesys = grow.transform.FindChild("EventSystem").gameObject;
+		Button start = Ctl(grow, "btnStart", "Start");
+		MenuColumn column = start.gameObject.AddComponent<MenuColumn>();
+		column.audioClip = Clip("se_submit");
+		MenuAction starter = start.gameObject.AddComponent<MenuAction>();
+		starter.evesys = grow.transform.FindChild("EventSystem").gameObject;
+		start.onClick.AddPersistentCall(column, "SubmitAction");
+		start.onClick.AddPersistentCall(starter, "StartGame");
 
 		GameObject res = boxes[5] = Box(prefabs, "cavResult", "Result");
 		Result result = res.AddComponent<Result>();
@@ -235,11 +245,8 @@ public static class Scenes {
 		Btn(res, "btnSubmit", "Submit score", "PushSubmitReady");
 		Btn(res, "btnTweet", "Tweet", "OpenTwitter");
 		Btn(res, "btnRanking", "Ranking", "OpenRanking");
-		MenuAction retry = Btn(res, "btnRetry", "Retry");
-		retry.gameObject.AddComponent<CameraFade>();
-		Call(retry, Sub(retry), "SceneMove", "AKI");
-		MenuAction growth = Btn(res, "btnGrowth", "Growth");
-		Call(growth, Sub(growth), "SwitchMenu_on", 0);
+		SubBtn(res, "btnRetry", "Retry", "SceneMove", "AKI").gameObject.AddComponent<CameraFade>();
+		SubBtn(res, "btnGrowth", "Growth", "SwitchMenu_on", 0);
 		Btn(res, "btnTitle", "Title", "PushScene_TitleMove");
 
 		GameObject nameBox = boxes[6] = Box(prefabs, "cavName", "Your name?");
@@ -256,8 +263,7 @@ public static class Scenes {
 		string[] said = { "Sent.", "Already sent." };
 		for(int i = 0; i < 2; i++){
 			GameObject box = boxes[8 + i] = Box(prefabs, i == 0 ? "cavSent" : "cavAlreadySent", said[i]);
-			MenuAction close = Btn(box, "btnOK", "OK");
-			Call(close, Sub(close), "SwitchMenu_off", 8 + i);
+			SubBtn(box, "btnOK", "OK", "SwitchMenu_off", 8 + i);
 		}
 
 		mm.objBox = boxes;
@@ -364,14 +370,14 @@ public static class Scenes {
 		return go;
 	}
 
-	static GameObject Leaf(GameObject prefabs, string name, fall_momiji.enTYPE type, GameObject popup){
+	static GameObject Leaf(GameObject prefabs, string name, fall_momiji.enTYPE type, GameObject popup, AudioClip seGet){
 		GameObject go = Spr(Obj(name, prefabs), name);
 		Rigidbody rb = go.AddComponent<Rigidbody>();
 		rb.useGravity = false;
 		rb.drag = 55f;
 		Col(go, 0.3f, 0.3f).isTrigger = true;
 		fall_momiji fm = go.AddComponent<fall_momiji>();
-		fm.seGet = Clip("se_get");
+		fm.seGet = seGet;
 		fm.explosion = popup;
 		fm.flgType = type;
 		return go;
@@ -419,30 +425,41 @@ public static class Scenes {
 		return box;
 	}
 
-	// Button in a box: sounds with MenuAction.SubmitAction, then calls the MenuAction methods given.
-	static MenuAction Btn(GameObject box, string name, string label, params string[] actions){
+	// A control in a box: Button, AudioSource, MenuSound and its label.
+	static Button Ctl(GameObject box, string name, string label){
 		GameObject go = Obj(name, box);
 		Button btn = go.AddComponent<Button>();
 		go.AddComponent<AudioSource>();
-		MenuAction ma = go.AddComponent<MenuAction>();
-		ma.audioClip = Clip("se_submit");
 		go.AddComponent<MenuSound>().objBox = box;
 		Txt(go, "Text", label);
-		btn.onClick.AddPersistentCall(ma, "SubmitAction");
+		return btn;
+	}
+
+	// Button that sounds with MenuAction (SubmitAction in the title, PlaySE in the game), then calls
+	// the MenuAction methods given.
+	static MenuAction Btn(GameObject box, string name, string label, params string[] actions){
+		Button btn = Ctl(box, name, label);
+		MenuAction ma = btn.gameObject.AddComponent<MenuAction>();
+		ma.audioClip = Clip("se_submit");
+		btn.onClick.AddPersistentCall(ma, strButtonSound);
 		foreach(string a in actions){
 			btn.onClick.AddPersistentCall(ma, a);
 		}
 		return ma;
 	}
 
-	static void Call(MenuAction button, Object target, string method, object argument = null){
-		button.GetComponent<Button>().onClick.AddPersistentCall(target, method, argument);
+	// Button that sounds with SubmitAction.PlaySE, then calls one SubmitAction method.
+	static SubmitAction SubBtn(GameObject box, string name, string label, string method, object argument){
+		Button btn = Ctl(box, name, label);
+		SubmitAction sa = btn.gameObject.AddComponent<SubmitAction>();
+		sa.audioClip = Clip("se_submit");
+		btn.onClick.AddPersistentCall(sa, "PlaySE");
+		btn.onClick.AddPersistentCall(sa, method, argument);
+		return sa;
 	}
 
-	static SubmitAction Sub(MenuAction button){
-		SubmitAction sa = button.gameObject.AddComponent<SubmitAction>();
-		sa.audioClip = Clip("se_submit");
-		return sa;
+	static void Call(MenuAction button, Object target, string method, object argument = null){
+		button.GetComponent<Button>().onClick.AddPersistentCall(target, method, argument);
 	}
 
 	// Slider in a box: child MenuSlider with Back/txtCost; a change calls SliderChange.

@@ -142,16 +142,18 @@ public class ResultTests {
 	}
 
 	[Fact]
-	public void ButtonSoundsPlayTheirClips(){
+	public void ButtonsSoundThroughEachOfTheirSoundMethods(){
 		using(Game g = new Game()){
-			ToResult(g);
+			g.ToTitleMenu();
+			Assert.Contains("Play: se_submit on btnRanking", g.Do("click btnRanking"));
+			g.Do("click btnStart", "wait 130");
+			Assert.Contains("Play: se_submit on btnStart", g.Do("click btnStart"));
+			Game.Admin.SetGameMode(GameAdmin.enGAMEMODE.result);
+			g.Do("wait 2");
 			Assert.Contains("Play: se_submit on btnTweet", g.Do("click btnTweet"));
-			Assert.Contains("Play: se_submit on btnRanking", g.Run(Game.Get<MenuAction>("btnRanking").PlaySE));
-			Assert.Contains("Play: se_submit on btnRetry", g.Run(Game.Get<SubmitAction>("btnRetry").PlaySE));
-			MenuColumn column = GameObject.Find("btnGrowth").AddComponent<MenuColumn>();
-			column.audioClip = new AudioClip { name = "se_column" };
-			g.Do("wait 1");
-			Assert.Contains("Play: se_column on btnGrowth", g.Run(column.SubmitAction));
+			string log = g.Do("click btnGrowth");
+			Assert.Contains("Play: se_submit on btnGrowth", log);
+			Assert.DoesNotContain("Exception", log);
 		}
 	}
 

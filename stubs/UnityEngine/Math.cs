@@ -20,17 +20,12 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
-		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Vector3 v && this == v; }
-		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
 		{
 			t = Mathf.Clamp01(t);
 			return a + (b - a) * t;
 		}
-		public override string ToString() { return "(" + x.ToString("f2") + ", " + y.ToString("f2") + ", " + z.ToString("f2") + ")"; }
 	}
 
 	public struct Vector2
@@ -61,7 +56,6 @@ namespace UnityEngine
 		{
 			return Axis(Vector3.up, y) * Axis(Vector3.right, x) * Axis(Vector3.forward, z);
 		}
-		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
 		public static Quaternion LookRotation(Vector3 forward)
 		{
@@ -96,14 +90,12 @@ namespace UnityEngine
 		public static Color white { get { return new Color(1, 1, 1); } }
 		public static Color red { get { return new Color(1, 0, 0); } }
 		public static Color green { get { return new Color(0, 1, 0); } }
-		public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a.ToString("f2") + ")"; }
 	}
 
 	public struct Rect
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public override string ToString() { return "(x:" + x + ", y:" + y + ", width:" + width + ", height:" + height + ")"; }
 	}
 
 	public static class Mathf
@@ -117,8 +109,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random rnd = new System.Random();
-		public static int seed { set { rnd = new System.Random(value); } }
+		static readonly System.Random rnd = new System.Random();
 		public static float Range(float min, float max) { return min + (float)rnd.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : rnd.Next(min, max); }
 	}

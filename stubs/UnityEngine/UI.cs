@@ -110,7 +110,6 @@ namespace UnityEngine.EventSystems
 	public class AxisEventData : BaseEventData
 	{
 		public Vector2 moveVector;
-		public override string ToString() { return "move " + moveVector.x + "," + moveVector.y; }
 	}
 
 	public interface IEventSystemHandler { }
