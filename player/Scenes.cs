@@ -275,6 +275,7 @@ public static class Scenes {
 	static MenuManager Common(GameObject wanko){
 		GameObject go = Obj("GameAdmin");
 		go.AddComponent<AudioSource>();
+		go.AddComponent<SoundChanger>().audioType = SoundChanger.enAUDIO.BGM;
 		GameAdmin ga = go.AddComponent<GameAdmin>();
 		ga.fltFallMomijiWait = 0.5f;
 		ga.fltFallIgaguriWait = 3f;
@@ -293,7 +294,6 @@ public static class Scenes {
 		sc.SoundResult = Clip("bgm_result");
 		sc.SoundStaffRoll = Clip("bgm_staff");
 		sc.SoundEndless = Clip("bgm_endless");
-		go.AddComponent<SoundChanger>().audioType = SoundChanger.enAUDIO.BGM;
 		Obj("NetworkManager", go).AddComponent<NetworkManager>().strURL = RankingUrl;
 		GameObject sound = Obj("SoundManager", go);
 		sound.AddComponent<AudioSource>();
