@@ -191,14 +191,8 @@ namespace UnityEngine
 		static void DestroyNow(GameObject go)
 		{
 			if (go.destroyed) { return; }
-			Deactivate(go);
 			foreach (Transform child in go.transform.children.ToList()) { DestroyNow(child.gameObject); }
-			foreach (Component c in go.components.ToList())
-			{
-				if (c.awoken) { Call(c, "OnDestroy"); }
-				c.destroyed = true;
-				components.Remove(c);
-			}
+			foreach (Component c in go.components.ToList()) { DestroyComponent(c); }
 			go.transform.SetParentLocal(null);
 			go.destroyed = true;
 			objects.Remove(go);
