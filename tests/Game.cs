@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -40,6 +41,11 @@ public sealed class Game : IDisposable {
 	public void Restart(){ Commands.Start(); }
 
 	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+	/// <summary>The names of the open boxes under /GUI/MenuManager.</summary>
+	public static string[] Boxes(){
+		return GameObject.Find("/GUI/MenuManager").transform.Cast<Transform>().Select(t => t.name).ToArray();
+	}
+
 	public static GameAdmin Admin { get { return Get<GameAdmin>("/GameAdmin"); } }
 
 	/// <summary>Title menu open.</summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -9,10 +8,6 @@ using Xunit;
 /// <summary>What the result box leads to: score submission to the ranking stand-in, scene changes,
 /// saved data, sounds; and the debug walker and GuiScaler.</summary>
 public class ResultTests {
-
-	static string[] Boxes(){
-		return GameObject.Find("/GUI/MenuManager").transform.Cast<Transform>().Select(t => t.name).ToArray();
-	}
 
 	static void ToResult(Game g){
 		g.ToGame();
@@ -42,19 +37,19 @@ public class ResultTests {
 				ToResult(g);
 				Game.Get<NetworkManager>("NetworkManager").strURL = url;
 				g.Do("click btnSubmit", "wait 40");
-				Assert.Equal(new[]{ "cavName(Clone)" }, Boxes());
+				Assert.Equal(new[]{ "cavName(Clone)" }, Game.Boxes());
 				g.Do("type inpName Tester", "click btnOK", "wait 40");
 				Assert.Equal("Tester", Game.Admin.strPlayerName);
-				Assert.Equal(new[]{ "cavSend(Clone)" }, Boxes());
+				Assert.Equal(new[]{ "cavSend(Clone)" }, Game.Boxes());
 				g.Do("click btnSend", "wait 40");
 				Assert.Equal("1. 21 Tester (mode 0)", server.StandardOutput.ReadLine());
 				Assert.Equal(1, Game.Admin.flgHiScore);
 				Assert.Equal(1, PlayerPrefs.GetInt("flgHiScore"));
-				Assert.Equal(new[]{ "cavResult(Clone)", "cavSent(Clone)" }, Boxes());
+				Assert.Equal(new[]{ "cavResult(Clone)", "cavSent(Clone)" }, Game.Boxes());
 				g.Do("click btnOK", "wait 1");
-				Assert.Equal(new[]{ "cavResult(Clone)" }, Boxes());
+				Assert.Equal(new[]{ "cavResult(Clone)" }, Game.Boxes());
 				g.Do("click btnSubmit", "wait 1");
-				Assert.Equal(new[]{ "cavResult(Clone)", "cavAlreadySent(Clone)" }, Boxes());
+				Assert.Equal(new[]{ "cavResult(Clone)", "cavAlreadySent(Clone)" }, Game.Boxes());
 			}
 		}finally{
 			server.Kill();
@@ -77,11 +72,11 @@ public class ResultTests {
 		using(Game g = new Game()){
 			ToResult(g);
 			g.Do("click btnSubmit", "wait 40", "click btnCancel", "wait 40");
-			Assert.Equal(new[]{ "cavResult(Clone)" }, Boxes());
+			Assert.Equal(new[]{ "cavResult(Clone)" }, Game.Boxes());
 			g.Do("click btnSubmit", "wait 40", "click btnOK", "wait 40", "click btnCancel", "wait 40");
-			Assert.Equal(new[]{ "cavResult(Clone)" }, Boxes());
+			Assert.Equal(new[]{ "cavResult(Clone)" }, Game.Boxes());
 			g.Do("click btnGrowth", "wait 1");
-			Assert.Equal(new[]{ "cavResult(Clone)", "cavGrowth(Clone)1" }, Boxes());
+			Assert.Equal(new[]{ "cavResult(Clone)", "cavGrowth(Clone)1" }, Game.Boxes());
 		}
 	}
 

@@ -6,18 +6,14 @@ using Xunit;
 /// <summary>The title scene: boxes, options, reset, quit, ranking page, fades and the debug GUI.</summary>
 public class TitleTests {
 
-	static string[] Boxes(){
-		return GameObject.Find("/GUI/MenuManager").transform.Cast<Transform>().Select(t => t.name).ToArray();
-	}
-
 	[Fact]
 	public void SubmitOnAnyKeyBoxOpensTitleMenuAndTheBoxRemovesItself(){
 		using(Game g = new Game()){
 			g.Do("wait 30", "press return", "wait 1");
-			Assert.Equal(new[]{ "cavAnyKey(Clone)0", "cavTitle(Clone)" }, Boxes());
+			Assert.Equal(new[]{ "cavAnyKey(Clone)0", "cavTitle(Clone)" }, Game.Boxes());
 			Assert.True(Game.Get<Animator>("cavAnyKey(Clone)0").GetBool("Fadeout"));
 			g.Do("wait 40");
-			Assert.Equal(new[]{ "cavTitle(Clone)" }, Boxes());
+			Assert.Equal(new[]{ "cavTitle(Clone)" }, Game.Boxes());
 		}
 	}
 
@@ -25,9 +21,9 @@ public class TitleTests {
 	public void AnyKeyWaitsForItsDelayAndOpensTheMenuOnce(){
 		using(Game g = new Game()){
 			g.Do("wait 10", "press return", "wait 1");
-			Assert.Equal(new[]{ "cavAnyKey(Clone)0" }, Boxes());
+			Assert.Equal(new[]{ "cavAnyKey(Clone)0" }, Game.Boxes());
 			g.Do("wait 20", "press return", "wait 1", "press return", "wait 40");
-			Assert.Equal(new[]{ "cavTitle(Clone)" }, Boxes());
+			Assert.Equal(new[]{ "cavTitle(Clone)" }, Game.Boxes());
 		}
 	}
 
@@ -44,7 +40,7 @@ public class TitleTests {
 			Assert.Equal(8, Game.Admin.intAudioBGM);
 			Assert.Equal(6, PlayerPrefs.GetInt("intAudioSE"));
 			Assert.Equal(0.8f, Game.Get<AudioSource>("/BOX_CONTROL/Menu_Sound").volume, 3);
-			Assert.Equal(new[]{ "cavTitle(Clone)" }, Boxes());
+			Assert.Equal(new[]{ "cavTitle(Clone)" }, Game.Boxes());
 		}
 	}
 
@@ -74,7 +70,7 @@ public class TitleTests {
 			Assert.Equal(50, PlayerPrefs.GetInt("intMomijiTotal"));
 			g.Do("click btnYes", "wait 40");
 			Assert.Equal(-5, PlayerPrefs.GetInt("intMomijiTotal", -5));
-			Assert.Equal(new[]{ "cavTitle(Clone)", "cavResetDone(Clone)" }, Boxes());
+			Assert.Equal(new[]{ "cavTitle(Clone)", "cavResetDone(Clone)" }, Game.Boxes());
 		}
 	}
 
@@ -83,7 +79,7 @@ public class TitleTests {
 		using(Game g = new Game()){
 			g.ToTitleMenu();
 			g.Do("click btnReset", "wait 40", "click btnYes", "wait 40", "click btnNo", "wait 40");
-			Assert.Equal(new[]{ "cavTitle(Clone)" }, Boxes());
+			Assert.Equal(new[]{ "cavTitle(Clone)" }, Game.Boxes());
 		}
 	}
 
@@ -168,9 +164,9 @@ public class TitleTests {
 		using(Game g = new Game()){
 			g.ToTitleMenu();
 			g.Do("gui ADD_2", "wait 1");
-			Assert.Equal(new[]{ "cavTitle(Clone)", "cavTitle(Clone)1" }, Boxes());
+			Assert.Equal(new[]{ "cavTitle(Clone)", "cavTitle(Clone)1" }, Game.Boxes());
 			g.Do("gui DEL", "wait 1");
-			Assert.Equal(new[]{ "cavTitle(Clone)" }, Boxes());
+			Assert.Equal(new[]{ "cavTitle(Clone)" }, Game.Boxes());
 			Assert.NotNull(GameObject.Find("/GUI/cavTitle(Clone)1"));
 			Assert.Contains("Box無いよ", g.Do("gui MENU"));
 			g.Do("gui 犬の登場");
