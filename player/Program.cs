@@ -76,6 +76,11 @@ public static class Commands {
 		case "quit":
 			Host.quit = true;
 			return;
+		case "click": case "select": case "type":
+			break;
+		default:
+			Debug.Log("unknown command: " + line);
+			return;
 		}
 		if(target == null){
 			Debug.Log("no active object named " + arg);
@@ -92,11 +97,8 @@ public static class Commands {
 			EventSystem es = EventSystem.current;
 			if(es){ es.SetSelectedGameObject(target); }
 			else{ Debug.Log("no active EventSystem"); }
-		}else if(words[0] == "type"){
-			target.GetComponent<InputField>().value = words.Length > 2 ? words[2] : "";
 		}else{
-			Debug.Log("unknown command: " + line);
-			return;
+			target.GetComponent<InputField>().value = words.Length > 2 ? words[2] : "";
 		}
 		Frames(1, new string[0], new string[0]);
 	}

@@ -10,13 +10,14 @@
 //   box 6 cavResetDone   btnOK
 //   gui: ADD_1, ADD_2, ADD_3, DEL, MENU, 犬の登場, scene偏光 (MenuDebug), switch (FadeGUI)
 // AKI
-//   box 0 cavGrowth      sldSpeed, sldJump, sldScale, sldStage, btnStart
+//   box 0 cavGrowth      sldSpeed, sldJump, sldScale, sldStage, btnStart (from btnGrowth)
 //   box 5 cavResult      btnSubmit, btnTweet, btnRanking, btnRetry, btnGrowth, btnTitle
 //   box 6 cavName        inpName, btnOK, btnCancel
 //   box 7 cavSend        btnSend, btnCancel
 //   box 8 cavSent        btnOK
 //   box 9 cavAlreadySent btnOK
-//   keys: qadMenu_Window (up/down/left/right, enter/z), PLAYER_OSAN (left/right, x); click SceneMove
+//   keys: qadMenu_Window, the start menu (up/down/left/right, enter/z); PLAYER_OSAN (left/right, x)
+//   click SceneMove
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -106,6 +107,7 @@ public static class Scenes {
 		strButtonSound = "PlaySE";
 		GameObject prefabs = Prefabs();
 		MenuManager mm = Common(null);
+		mm.defaultPrefab = -1;		// no box: the keyboard menu starts the first round
 		Text txtSpeed = Txt(mm.transform.parent.gameObject, "txtSpeed", "spd:0.00");
 
 		// player
@@ -462,7 +464,8 @@ public static class Scenes {
 		button.GetComponent<Button>().onClick.AddPersistentCall(target, method, argument);
 	}
 
-	// Slider in a box: child MenuSlider with Back/txtCost; a change calls SliderChange.
+	// Slider in a box: child MenuSlider, with Back/txtCost when it costs leaves (no tag); a change
+	// calls SliderChange.
 	static GameObject Sld(GameObject box, string name, string label, MenuSlider.enVARIANT variant,
 			string tag, int min, int max){
 		GameObject go = Obj(name, box);
@@ -479,8 +482,9 @@ public static class Scenes {
 		ms.objBox = box;
 		if(tag != null){
 			ms.gameObject.tag = tag;
+		}else{
+			Txt(Obj("Back", ms.gameObject), "txtCost", "");
 		}
-		Txt(Obj("Back", ms.gameObject), "txtCost", "");
 		s.onValueChanged.AddPersistentCall(ms, "SliderChange");
 		return go;
 	}

@@ -51,11 +51,19 @@ public sealed class Game : IDisposable {
 	/// <summary>Title menu open.</summary>
 	public string ToTitleMenu(){ return Do("wait 30", "press return", "wait 40"); }
 
-	/// <summary>The game scene loaded, the growth box open, in menu mode.</summary>
+	/// <summary>The game scene loaded, in menu mode with the keyboard menu.</summary>
 	public string ToGame(){ ToTitleMenu(); return Do("click btnStart", "wait 130"); }
 
-	/// <summary>From the growth box to main mode.</summary>
-	public string Play(){ return Do("click btnStart", "wait 121"); }
+	/// <summary>From the keyboard menu's Start row to main mode.</summary>
+	public string Play(){ return Do("press down", "press down", "press down", "press down", "press z", "wait 121"); }
+
+	/// <summary>A round cut short, then the result's Growth: the growth box open.</summary>
+	public void ToGrowth(){
+		ToGame();
+		Play();
+		Admin.timLeftTime = 0f;
+		Do("wait 185", "click btnGrowth", "wait 1");
+	}
 
 	public void Dispose(){
 		Console.SetOut(console);

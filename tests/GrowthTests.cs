@@ -99,6 +99,28 @@ public class GrowthTests {
 	}
 
 	[Fact]
+	public void ArrowKeysDuringARoundStartedEitherWayChangeNoGrowthAndSpendNoLeaves(){
+		using(Game g = new Game()){
+			g.ToGame();
+			Assert.Empty(Game.Boxes());
+			Game.Admin.intMomijiTotal = 1000;
+			Game.Admin.intMenuMaxLv = 8;
+			g.Play();
+			int spare = Game.Admin.intMomijiTotal - Game.Admin.intMomijiCount;
+			g.Do("press right", "press up", "press right", "press right");
+			Assert.Equal(1, Game.Admin.intMenuLv);
+			Assert.Equal(1, Game.Admin.intMenuScale);
+			Assert.Equal(spare, Game.Admin.intMomijiTotal - Game.Admin.intMomijiCount);
+			Game.Admin.timLeftTime = 0f;
+			g.Do("wait 185", "click btnGrowth", "wait 1", "select sldScale", "click btnStart", "wait 121");
+			spare = Game.Admin.intMomijiTotal - Game.Admin.intMomijiCount;
+			g.Do("press right", "press right");
+			Assert.Equal(1, Game.Admin.intMenuScale);
+			Assert.Equal(spare, Game.Admin.intMomijiTotal - Game.Admin.intMomijiCount);
+		}
+	}
+
+	[Fact]
 	public void KeyboardSceneRowLoadsTheTitle(){
 		using(Game g = new Game()){
 			g.ToGame();
@@ -110,7 +132,7 @@ public class GrowthTests {
 	[Fact]
 	public void SliderPaysOrRefundsAndShowsTheNextCost(){
 		using(Game g = new Game()){
-			g.ToGame();
+			g.ToGrowth();
 			Game.Admin.intMomijiTotal = 100;
 			g.Do("select sldSpeed", "press right");
 			Assert.Equal(2, Game.Admin.intMenuSpeed);
@@ -128,7 +150,7 @@ public class GrowthTests {
 	[Fact]
 	public void SliderMoveIsUndoneWithoutLeavesAndCostTextTurnsRedOrMax(){
 		using(Game g = new Game()){
-			g.ToGame();
+			g.ToGrowth();
 			Game.Admin.intMomijiTotal = 5;
 			g.Do("select sldJump", "press right");
 			Assert.Equal(1f, Game.Get<Slider>("sldJump").value);
@@ -145,10 +167,11 @@ public class GrowthTests {
 	[Fact]
 	public void StageSliderIsFreeAndCappedByTheMaxLevel(){
 		using(Game g = new Game()){
-			g.ToGame();
+			g.ToGrowth();
 			Game.Admin.intMomijiTotal = 0;
 			g.Do("select sldStage", "press right");
 			Assert.Equal(1f, Game.Get<Slider>("sldStage").value);
+			Assert.Null(GameObject.Find("sldStage/MenuSlider/Back/txtCost"));
 			Game.Admin.intMenuMaxLv = 3;
 			Game.Get<Slider>("sldStage").value = 3;
 			Assert.Equal(3, Game.Admin.intMenuLv);
@@ -159,7 +182,7 @@ public class GrowthTests {
 	[Fact]
 	public void StartInTheGrowthBoxStartsAndStopsTheBoxInput(){
 		using(Game g = new Game()){
-			g.ToGame();
+			g.ToGrowth();
 			g.Do("click btnStart");
 			Assert.Equal(GameAdmin.enGAMEMODE.ready, Game.Admin.flgGameMode);
 			Assert.Null(GameObject.Find("cavGrowth(Clone)0/EventSystem"));

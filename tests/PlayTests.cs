@@ -21,10 +21,10 @@ public class PlayTests {
 		using(Game g = new Game()){
 			g.ToGame();
 			Game.Admin.intMenuLv = 7;
-			Assert.Contains("Play: bgm_ready", g.Do("click btnStart"));
+			Assert.Contains("Play: bgm_ready", g.Do("press down", "press down", "press down", "press down", "press z"));
 			Assert.Equal("bg_yoru2", Game.Get<MeshRenderer>("BackChange/background").material.name);
 			Assert.Equal("tree_black", Game.Get<SpriteRenderer>("BackChange/tree").sprite.name);
-			Assert.Contains("Play: bgm_main", g.Do("wait 120"));
+			Assert.Contains("Play: bgm_main", g.Do("wait 121"));
 			Assert.Equal(GameAdmin.enGAMEMODE.main, Game.Admin.flgGameMode);
 			Game.Admin.intMomijiTotal = 40;
 			Game.Admin.timLeftTime = 1f;

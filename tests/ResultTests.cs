@@ -76,7 +76,7 @@ public class ResultTests {
 			g.Do("click btnSubmit", "wait 40", "click btnOK", "wait 40", "click btnCancel", "wait 40");
 			Assert.Equal(new[]{ "cavResult(Clone)" }, Game.Boxes());
 			g.Do("click btnGrowth", "wait 1");
-			Assert.Equal(new[]{ "cavResult(Clone)", "cavGrowth(Clone)1" }, Game.Boxes());
+			Assert.Equal(new[]{ "cavResult(Clone)", "cavGrowth(Clone)0" }, Game.Boxes());
 		}
 	}
 
@@ -92,7 +92,9 @@ public class ResultTests {
 			GameAdmin second = Game.Admin;
 			Assert.NotSame(first, second);
 			Assert.Equal("AKI", Application.loadedLevelName);
-			g.Run(Game.Get<MenuAction>("btnStart").ResetScene);
+			second.SetGameMode(GameAdmin.enGAMEMODE.result);
+			g.Do("wait 2");
+			g.Run(Game.Get<MenuAction>("btnTitle").ResetScene);
 			g.Do("wait 1");
 			Assert.NotSame(second, Game.Admin);
 			Assert.Equal(1, Application.loadedLevel);
@@ -142,13 +144,13 @@ public class ResultTests {
 			g.ToTitleMenu();
 			Assert.Contains("Play: se_submit on btnRanking", g.Do("click btnRanking"));
 			g.Do("click btnStart", "wait 130");
-			Assert.Contains("Play: se_submit on btnStart", g.Do("click btnStart"));
 			Game.Admin.SetGameMode(GameAdmin.enGAMEMODE.result);
 			g.Do("wait 2");
 			Assert.Contains("Play: se_submit on btnTweet", g.Do("click btnTweet"));
 			string log = g.Do("click btnGrowth");
 			Assert.Contains("Play: se_submit on btnGrowth", log);
 			Assert.DoesNotContain("Exception", log);
+			Assert.Contains("Play: se_submit on btnStart", g.Do("wait 1", "click btnStart"));
 		}
 	}
 
