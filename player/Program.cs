@@ -55,7 +55,6 @@ public static class Commands {
 			return;
 		}
 		string arg = words.Length > 1 ? words[1] : "";
-		GameObject target = words[0] == "click" || words[0] == "select" || words[0] == "type" ? Named(arg) : null;
 		switch(words[0]){
 		case "press":
 			Frames(1, new[]{ arg }, new[]{ arg });
@@ -82,6 +81,7 @@ public static class Commands {
 			Debug.Log("unknown command: " + line);
 			return;
 		}
+		GameObject target = Named(arg);
 		if(target == null){
 			Debug.Log("no active object named " + arg);
 			return;

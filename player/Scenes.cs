@@ -460,8 +460,8 @@ public static class Scenes {
 		return sa;
 	}
 
-	static void Call(MenuAction button, Object target, string method, object argument = null){
-		button.GetComponent<Button>().onClick.AddPersistentCall(target, method, argument);
+	static void Call(MenuAction button, Object target, string method){
+		button.GetComponent<Button>().onClick.AddPersistentCall(target, method);
 	}
 
 	// Slider in a box: child MenuSlider, with Back/txtCost when it costs leaves (no tag); a change

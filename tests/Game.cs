@@ -61,6 +61,11 @@ public sealed class Game : IDisposable {
 	public void ToGrowth(){
 		ToGame();
 		Play();
+		EndRoundToGrowth();
+	}
+
+	/// <summary>From main mode: time up, the result, then its Growth.</summary>
+	public void EndRoundToGrowth(){
 		Admin.timLeftTime = 0f;
 		Do("wait 185", "click btnGrowth", "wait 1");
 	}

@@ -111,8 +111,8 @@ public class GrowthTests {
 			Assert.Equal(1, Game.Admin.intMenuLv);
 			Assert.Equal(1, Game.Admin.intMenuScale);
 			Assert.Equal(spare, Game.Admin.intMomijiTotal - Game.Admin.intMomijiCount);
-			Game.Admin.timLeftTime = 0f;
-			g.Do("wait 185", "click btnGrowth", "wait 1", "select sldScale", "click btnStart", "wait 121");
+			g.EndRoundToGrowth();
+			g.Do("select sldScale", "click btnStart", "wait 121");
 			spare = Game.Admin.intMomijiTotal - Game.Admin.intMomijiCount;
 			g.Do("press right", "press right");
 			Assert.Equal(1, Game.Admin.intMenuScale);

@@ -238,7 +238,7 @@ namespace UnityEngine
 		}
 
 		// A script's exception is printed and the frame goes on, as in the engine.
-		static void Report(Object o, string where, Exception e)
+		internal static void Report(Object o, string where, Exception e)
 		{
 			Debug.Log("Exception in " + o.name + "." + where + ": " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}

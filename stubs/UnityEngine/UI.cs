@@ -153,7 +153,7 @@ namespace UnityEngine.EventSystems
 			{
 				if (!(c is T h) || (c is Behaviour b && !b.enabled)) { continue; }
 				try { call(h); }
-				catch (Exception e) { Debug.Log("Exception in " + c.name + "." + typeof(T).Name + ": " + e); }
+				catch (Exception e) { Host.Report(c, typeof(T).Name, e); }
 			}
 		}
 	}
