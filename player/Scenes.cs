@@ -232,6 +232,7 @@ public static class Scenes {
 		starter.evesys = grow.transform.FindChild("EventSystem").gameObject;
 		start.onClick.AddPersistentCall(column, "SubmitAction");
 		start.onClick.AddPersistentCall(starter, "StartGame");
+		start.onClick.AddPersistentCall(starter, "CloseAllMenu");
 
 		GameObject res = boxes[5] = Box(prefabs, "cavResult", "Result");
 		Result result = res.AddComponent<Result>();

@@ -186,6 +186,8 @@ public class GrowthTests {
 			g.Do("click btnStart");
 			Assert.Equal(GameAdmin.enGAMEMODE.ready, Game.Admin.flgGameMode);
 			Assert.Null(GameObject.Find("cavGrowth(Clone)0/EventSystem"));
+			g.Do("wait 40");
+			Assert.Empty(Game.Boxes());
 		}
 	}
 }
