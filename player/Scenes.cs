@@ -16,7 +16,7 @@
 //   box 7 cavSend        btnSend, btnCancel
 //   box 8 cavSent        btnOK
 //   box 9 cavAlreadySent btnOK
-//   keys: qadMenu_Window, the start menu (up/down/left/right, enter/z); PLAYER_OSAN (left/right, x)
+//   keys: qadMenu_Window, the start menu (up/down/left/right, return/enter/z); PLAYER_OSAN (left/right, x)
 //   click SceneMove
 using System.Collections.Generic;
 using UnityEngine;

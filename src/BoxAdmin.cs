@@ -181,7 +181,8 @@ public class BoxAdmin : MonoBehaviour {
 
     // SWイベントで音量設定を反映させライマス
     public void OptionSave(){
-        GameAdmin goAdmin = transform.Find("/GameAdmin").GetComponent<GameAdmin>();
+        Transform tfAdmin = transform.Find("/GameAdmin");
+        GameAdmin goAdmin = tfAdmin ? tfAdmin.GetComponent<GameAdmin>() : null;
         Debug.Log("intSliderSE: "+ intSliderSE +" / intSliderBGM:" +intSliderBGM );
 
         // GameAdminに値を反映させたいよ。

@@ -100,6 +100,7 @@ public class EnemyManager : MonoBehaviour
     bool CheckObject()
     {
         bool bo_Add = false;
+        bool bo_Ret = false;    //どれかが追加された
         for (int i = 0; i < stEnemys.Count; i++)
         {
             bo_Add = false;
@@ -122,10 +123,11 @@ public class EnemyManager : MonoBehaviour
             if(bo_Add)
             {
                 AddObject((int)change.type);    //オブジェクトの追加
+                bo_Ret = true;
             }
         }
 
-        return bo_Add;
+        return bo_Ret;
     }
 
     /// <summary>

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Maps coordinates laid out for a fixed size onto the screen, keeping the aspect and centering the
 /// layout between bars.
 /// </summary>
-public class GuiScaler : MonoBehaviour {
+public class GuiScaler {
 
 	private float _scale;
 	private Vector2 _offset;

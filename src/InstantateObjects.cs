@@ -10,8 +10,7 @@ public class InstantateObjects : MonoBehaviour {
 	
 	void Awake()
 	{
-		// The template stays inactive, and each clone is activated only after its torque is
-		// applied.
+		// The template stays inactive, and each clone is activated before its torque is applied.
 		prefab.SetActive(false);
 	}
 	
@@ -22,9 +21,9 @@ public class InstantateObjects : MonoBehaviour {
 			var obj = (GameObject)Instantiate(prefab,
 					this.transform.position, Quaternion.identity);
             
-			obj.rigidbody.AddTorque(Vector3.forward * 1000);
-			
 			obj.SetActive(true);
+			
+			obj.rigidbody.AddTorque(Vector3.forward * 1000);
 			Destroy(obj, 30);
 			// The constant force acts for one second; the clone itself lives 30 seconds.
 			Destroy(obj.constantForce, 1f);

@@ -105,7 +105,7 @@ public class MenuMain : MonoBehaviour {
         }
 
         // 決定したとき
-        if( Input.GetKeyDown("enter") || Input.GetKeyDown("z")){
+        if( Input.GetKeyDown("return") || Input.GetKeyDown("enter") || Input.GetKeyDown("z")){
             
             gmSelected.GetComponent<MenuItems>().SubmitMenu();
             audio.PlayOneShot( seSubmit);

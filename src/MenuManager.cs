@@ -58,8 +58,8 @@ public class MenuManager : MonoBehaviour {
 	
 	//ボックスのスイッチ
 	public void SwitchBox(bool flg , int intAddBoxID = -1 ){
-		// An index outside the array throws here before the check can log.
-		if(objBox[intAddBoxID]){
+		// The default -1 (close the active box) names no prefab.
+		if(intAddBoxID >= 0 && objBox[intAddBoxID]){
 			Debug.Log("intAddBoxID:正常" + intAddBoxID);
 			MenuBox script = objBox[intAddBoxID].transform.GetComponent<MenuBox>();
 			if(script){
@@ -92,6 +92,9 @@ public class MenuManager : MonoBehaviour {
 			if(!objActiveBox){
 				GetActiveBox();
 			}
+			if(!objActiveBox){
+				return;
+			}
 			
 			//GUI直下へ移動してフェードアウト
 			objActiveBox.transform.parent = GameObject.Find("GUI").transform;
@@ -104,14 +107,12 @@ public class MenuManager : MonoBehaviour {
 	
 	 //アクティブ再検索
 	void GetActiveBox(){
-		if(transform.childCount > 0 ){
-			int index = transform.childCount -1 ;
-			// Always true inside the count check, so the status is never reset to none here.
-			if(index >= 0){
-				objActiveBox = transform.GetChild(index).gameObject;
-			}else{
-				flgStatus = enSTATUS.none ;
-			}
+		int index = transform.childCount -1 ;
+		if(index >= 0){
+			objActiveBox = transform.GetChild(index).gameObject;
+		}else{
+			objActiveBox = null;
+			flgStatus = enSTATUS.none ;
 		}
 	}
 }

@@ -105,8 +105,11 @@ public class MenuSlider : MonoBehaviour {
 			Debug.Log("mngAdminがあり");
 		}
 		int total = mngAdmin.intMomijiTotal;
-		// Cost of the step up from the old level; MenuCost(2) is charged when moving from 2 to 3.
-		int cost = mngAdmin.MenuCost(sliderBefore) ;
+		// Cost of every step between the two levels; MenuCost(2) is charged when moving from 2 to 3.
+		int cost = 0 ;
+		for(int lv = Mathf.Min(sliderBefore, slider_now); lv < Mathf.Max(sliderBefore, slider_now); lv++){
+			cost += mngAdmin.MenuCost(lv) ;
+		}
 		
 		if(variant_plus  == 0){
 			return ;
@@ -117,7 +120,7 @@ public class MenuSlider : MonoBehaviour {
 			isCost = false ;
 			
 			//コスト
-			cost = mngAdmin.MenuCost(sliderBefore-1) * (-1) ;
+			cost *= -1 ;
 		}
 		
 

@@ -22,6 +22,7 @@ public class ObakeMove : MonoBehaviour {
 	public enOBAKE_TYPE flgObakeType;
 	
 	GameObject objPlayer;							// Playerオブジェクト格納用
+	bool flgPlayerIn;								// プレイヤーがエリア内
 
 	void Start () {
 //初期設定
@@ -62,6 +63,10 @@ public class ObakeMove : MonoBehaviour {
 		
 		//設定した生存時間以下になったらオブジェクト消滅
 		if(SurvivalTime <= 0){
+			// Destroying sends no trigger exit, so a player still inside is reset here.
+			if(flgPlayerIn){
+				objPlayer.GetComponent<plMove>().flgObake = plMove.enOBAKE.none;
+			}
 			GameObject.Destroy(this.gameObject);
 			return;
 		}
@@ -87,6 +92,7 @@ public class ObakeMove : MonoBehaviour {
 //プレイヤーが触れたときの処理
 void OnTriggerEnter(Collider other){
 	if("Player" == other.gameObject.tag){
+		flgPlayerIn = true;
 		switch(flgObakeType){
 		case enOBAKE_TYPE.colision:
 			this.transform.GetComponent<BoxCollider>().isTrigger = false;
@@ -105,6 +111,7 @@ void OnTriggerEnter(Collider other){
 //プレイヤーが離れた時の処理
 void OnTriggerExit(Collider other){
 	if("Player" == other.gameObject.tag){
+		flgPlayerIn = false;
 		// Any ghost's exit resets the player to none, even if it is still inside another ghost.
 		objPlayer.GetComponent<plMove>().flgObake = plMove.enOBAKE.none;
 		}

@@ -35,9 +35,9 @@ public class SoundChange : MonoBehaviour {
 
 		// モードで分岐
 		switch (game.flgGameMode.ToString()) {
-		// fadeIn keeps the current clip, but Play below still restarts it from the beginning.
+		// fadeIn keeps the current clip playing.
 		case "fadeIn":	// フェードイン：何もしない
-			break;
+			return;
 		case "menu":	// メニュー
 			audio.clip = SoundMenu;
 			break;

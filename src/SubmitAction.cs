@@ -51,7 +51,7 @@ public class SubmitAction : MonoBehaviour
     public void SwitchMenu_off(int number)
     {
         Debug.Log("Start:SwitchMenu_off" + number);
-        manager.SwitchBox(false, number);
+        manager.SwitchBox(false, -1);
         Debug.Log("End:SwitchMenu_off" + number);
     }
     public void SceneMove(string scene)

@@ -72,11 +72,12 @@ public class fall_momiji : MonoBehaviour {
 	void Update () {
 
 		transform.Rotate (vFallRotate);
-		if (gameObject.rigidbody.velocity.y < minFallSpeed) {
+		// Kept between maxFallSpeed and minFallSpeed until a catch or the floor starts the fade.
+		if (!flgFall && gameObject.rigidbody.velocity.y > minFallSpeed) {
 			vFallSpeed.y = minFallSpeed ;
 			gameObject.rigidbody.velocity =vFallSpeed ;
 		}
-		if (gameObject.rigidbody.velocity.y > maxFallSpeed) {
+		if (!flgFall && gameObject.rigidbody.velocity.y < maxFallSpeed) {
 			vFallSpeed.y = maxFallSpeed ;
 			gameObject.rigidbody.velocity =vFallSpeed ;
 		}
@@ -149,7 +150,7 @@ public class fall_momiji : MonoBehaviour {
             {
                 smooth += 0.1f ;
                 transform.position = Vector3.Lerp(transform.position, target.transform.position, Time.deltaTime * smooth);
-                transform.LookAt(transform);
+                transform.LookAt(target.transform);
             }
 
         }

@@ -157,10 +157,12 @@ public class plMove : MonoBehaviour {
         else
         {
             h = Input.GetAxis("Horizontal");
+            // The reverse ghost pushes against the pressed direction.
+            float dir = (flgObake == enOBAKE.reverse) ? -h : h;
 
-            // Force is only added while below the speed cap in the pressed direction; h is -1 to
-            // 1.
-            if ((h > 0 && GetComponent<Rigidbody>().velocity.x < maxWalkSpeed) || (h <0 && GetComponent<Rigidbody>().velocity.x >-maxWalkSpeed))
+            // Force is only added while below the speed cap in the direction it pushes; h is -1
+            // to 1.
+            if ((dir > 0 && GetComponent<Rigidbody>().velocity.x < maxWalkSpeed) || (dir <0 && GetComponent<Rigidbody>().velocity.x >-maxWalkSpeed))
             {
                 // 加える力の大きさ
                 float forth = 30f;

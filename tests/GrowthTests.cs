@@ -91,7 +91,7 @@ public class GrowthTests {
 			Assert.Equal("1000", Total());
 			g.Do("press down", "press z");
 			Assert.Equal(0, Game.Admin.intMomijiTotal);
-			g.Do("press up", "press up", "press up", "press up", "press enter");
+			g.Do("press up", "press up", "press up", "press up", "press return");
 			Assert.Equal(GameAdmin.enGAMEMODE.ready, Game.Admin.flgGameMode);
 			g.Do("wait 15");
 			Assert.Null(GameObject.Find("qadMenu_Window"));
@@ -143,6 +143,12 @@ public class GrowthTests {
 			Assert.Equal(Color.white.g, cost.color.g);
 			g.Do("press left");
 			Assert.Equal(1, Game.Admin.intMenuSpeed);
+			Assert.Equal(100, Game.Admin.intMomijiTotal);
+			// A drag over three levels pays and refunds each of them: 10 + 20 + 45.
+			Slider bar = Game.Get<Slider>("sldSpeed");
+			bar.value = 4f;
+			Assert.Equal(25, Game.Admin.intMomijiTotal);
+			bar.value = 1f;
 			Assert.Equal(100, Game.Admin.intMomijiTotal);
 		}
 	}

@@ -114,6 +114,8 @@ public class PlayTests {
 			Player.GetComponent<plMove>().flgObake = plMove.enOBAKE.reverse;
 			g.Do("hold right 5");
 			Assert.True(rb.velocity.x < 0);
+			g.Do("hold right 30");
+			Assert.InRange(rb.velocity.x, -4.6f, -3.5f);
 			rb.velocity = Vector3.zero;
 			Player.GetComponent<plMove>().flgObake = plMove.enOBAKE.speed;
 			g.Do("hold right 5");
@@ -173,10 +175,18 @@ public class PlayTests {
 			Assert.Equal(0, Game.Admin.intMomijiCount);
 			Assert.True(wall.GetComponent<Rigidbody>().velocity.x * before < 0);
 			Assert.True(wall.GetComponent<SpriteRenderer>().color.a == 1f);
+			Assert.Equal(0f, floor.GetComponent<Rigidbody>().velocity.y);
+			// Drag 55 leaves 1/12 of the clamped speed after each frame.
+			Rigidbody dry = Drop(Momiji, new Vector3(-3f, 2f, -0.14f)).GetComponent<Rigidbody>();
+			g.Do("wait 1");
 			Game.Admin.flgRain = true;
-			GameObject rain = Drop(Momiji, new Vector3(-3f, 2f, -0.14f));
+			Rigidbody rain = Drop(Momiji, new Vector3(-2f, 2f, -0.14f)).GetComponent<Rigidbody>();
 			g.Do("wait 2");
-			Assert.Equal(-20f, rain.GetComponent<Rigidbody>().velocity.y, 0);
+			Assert.Equal(-40f / 12f, dry.velocity.y, 2);
+			dry.velocity = rain.velocity = new Vector3(0f, -200f, 0f);
+			g.Do("wait 1");
+			Assert.Equal(-120f / 12f, dry.velocity.y, 2);
+			Assert.Equal(-200f / 12f, rain.velocity.y, 2);
 		}
 	}
 
@@ -256,8 +266,12 @@ public class PlayTests {
 			Assert.True((ghost.transform.position - Player.transform.position).magnitude < far);
 			g.Do("wait 386");
 			Assert.InRange(ghost.GetComponent<SpriteRenderer>().color.a, 0.3f, 0.7f);
+			speed.transform.position = Player.transform.position;
+			g.Do("wait 1");
+			Assert.Equal(plMove.enOBAKE.speed, pl.flgObake);
 			g.Do("wait 40");
 			Assert.True(ghost == null);
+			Assert.Equal(plMove.enOBAKE.none, pl.flgObake);
 		}
 	}
 

@@ -105,6 +105,8 @@ namespace UnityEngine
 		public static float Clamp(float v, float min, float max) { return v < min ? min : (v > max ? max : v); }
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 		public static float Round(float f) { return (float)Math.Round(f); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
+		public static int Max(int a, int b) { return Math.Max(a, b); }
 	}
 
 	public static class Random
