@@ -100,9 +100,8 @@ public class AddEnemy : MonoBehaviour {
 			
 			// Half the scale is used as half-extents, e.g. scale x 4 at x 0 gives spawns from -2
 			// to 2.
-			float objWidth=(float)this.transform.localScale.x/2;
-			float objHeight=(float)this.transform.localScale.y/2;
-			float objDepth=(float)this.transform.localScale.z/2;
+			float objWidth=this.transform.localScale.x/2;
+			float objHeight=this.transform.localScale.y/2;
 			
 			float min_x= this.transform.position.x-objWidth;
 			float max_x= this.transform.position.x+objWidth;
@@ -112,16 +111,13 @@ public class AddEnemy : MonoBehaviour {
 			float pos_y=Random.Range(min_y, max_y);
 			float pos_z=-0.14f;
 			
-			Quaternion q;
 			Vector3 v;
 			v.x=pos_x;
 			v.y=pos_y;
 			v.z=pos_z;
 			
 			
-			GameObject target = target1Prefab;
-
-			Object clone = Instantiate (target, v, Quaternion.identity);
+			Instantiate (target1Prefab, v, Quaternion.identity);
 			timer =GetInterval ();
 			
 		}

@@ -38,7 +38,7 @@ public class EnemyManager : MonoBehaviour
     bool InitParameter()
     {
         int int_count = 0;
-        EnemyManager.stENEMY work = new stENEMY();
+        stENEMY work = new stENEMY();
         foreach (var e in setPrefabs)
         {
             // This interval is so large that a kind never drops until ChangeFallWait sets a real
@@ -176,7 +176,6 @@ public class EnemyManager : MonoBehaviour
         //このオブジェクトの大きさを取得
         float wide = transform.localScale.x / 2.0f;    //横幅
         float height = transform.localScale.y / 2.0f;    //立幅
-        float bulk = transform.localScale.z / 2.0f;    //奥行
 
         //　　左下　　
         float minx = transform.position.x - wide;    //Xの最小値を定める
@@ -194,7 +193,7 @@ public class EnemyManager : MonoBehaviour
         Vector3 tmpos = new Vector3(rndx, rndy, rndz);
 
         //出現位置にオブジェクトを生成
-        Object tmp = Instantiate(setPrefabs[type], tmpos, Quaternion.identity);
+        Instantiate(setPrefabs[type], tmpos, Quaternion.identity);
 
         return true;
     }

@@ -33,22 +33,22 @@ public class HiScoreUpdate : MonoBehaviour {
 	private void GetObjects(){
 
 		// マネージャー取得
-		Transform obj = base.transform.Find("/GameAdmin");
+		Transform obj = transform.Find("/GameAdmin");
 		if(obj){
 			mngAdmin = obj.GetComponent<GameAdmin>();
 		}
 
-		obj = base.transform.Find("/GameAdmin/NetworkManager");
+		obj = transform.Find("/GameAdmin/NetworkManager");
 		if(obj){
 			mngNetwork = obj.GetComponent<NetworkManager>();
 		}
 
-		obj = base.transform.Find("/GUI/MenuManager");
+		obj = transform.Find("/GUI/MenuManager");
 		if(obj){
 			mngMenu = obj.GetComponent<MenuManager>();
 		}
 
-		obj = base.transform.Find("/GameAdmin/SoundManager");
+		obj = transform.Find("/GameAdmin/SoundManager");
 		if(obj){
 			mngSound = obj.GetComponent<SoundManager>();
 		}

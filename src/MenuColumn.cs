@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// One menu row with its icons and a submit sound.
 /// </summary>
-[System.SerializableAttribute]
+[System.Serializable]
 public class MenuColumn : MonoBehaviour {
 	
 	public MenuBox.enACTION submit ;

@@ -95,10 +95,9 @@ public class MenuDebug : MonoBehaviour {
 			// isOpened blocks repeat actions until a frame with no press, but any button left
 			// unpressed clears it again in the same pass.
 			if(GUI.Button(new Rect(x,y ,dw ,dh ),text) && !isOpened){
-				int j = i ;
 				Debug.Log("Push_Menu");
 
-				if(j == 4){
+				if(i == 4){
 					Debug.Log("Push_Menu");
 					
 					//スケールアップアニメーション（登場アニメーションを使用）
@@ -117,17 +116,17 @@ public class MenuDebug : MonoBehaviour {
 				}
 				
 					
-				else if(j == 5){
+				else if(i == 5){
 					
 					mngAdmin.AddWanko();
 					
 				}
-				else if(j == 6){
+				else if(i == 6){
 
 				}
 				else{
 					Debug.Log("pushed : " + push);
-					script.SwitchBox(push , j );
+					script.SwitchBox(push , i );
 					isOpened = true;
 				}
 			}else{

@@ -139,7 +139,7 @@ public class MenuSlider : MonoBehaviour {
 				int lv = (int)objSlider.GetComponent<Slider>().value ;
 				Debug.Log("lv:" +lv + "/" + maxlv);
 				if(lv > maxlv){
-					objSlider.GetComponent<Slider>().value = (float)(sliderBefore);
+					objSlider.GetComponent<Slider>().value = sliderBefore;
 					return;
 				}
 			}
@@ -153,7 +153,7 @@ public class MenuSlider : MonoBehaviour {
 		
 		else if(isCost && total < cost){
 			//値を和戻す。
-			objSlider.GetComponent<Slider>().value = (float)(sliderBefore);
+			objSlider.GetComponent<Slider>().value = sliderBefore;
 			return ;
 		}
 		
@@ -217,7 +217,7 @@ public class MenuSlider : MonoBehaviour {
 	//Slider Valueのセット
 	void SetSliderValue(int value){
 		if(objSlider.GetComponent<Slider>()){
-			objSlider.GetComponent<Slider>().value = (float)value ;
+			objSlider.GetComponent<Slider>().value = value ;
 		}
 		SetCostValue(value);
 		

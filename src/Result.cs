@@ -101,7 +101,6 @@ public class Result : MonoBehaviour {
 	// Text/Inputの更新
 	private void UpdateText(GameObject obj, string str){
 		
-		bool flgWrongComponent = true;
 		// An unassigned slot is skipped silently, without a log.
 		if(!obj){
 			return;
@@ -114,10 +113,8 @@ public class Result : MonoBehaviour {
 		// 値セット
 		if(text){
 			text.text = str;
-			flgWrongComponent = false;
 		}else if(inpText){
 			inpText.value = str;
-			flgWrongComponent = false;
 		}else{
 			Debug.Log("★エラー：Text/Inputが存在しません。" + obj.name);
 		}

@@ -10,7 +10,7 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour {
 
 	public static T Instance {
 		get {
-			if(!(Object)instance){
+			if(!instance){
 				instance = (T)FindObjectOfType(typeof(T));
 			}
 			return instance;
@@ -18,7 +18,7 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour {
 	}
 
 	protected bool CheckInstance(){
-		if(!(Object)instance || instance == this){
+		if(!instance || instance == this){
 			instance = this as T;
 			return true;
 		}

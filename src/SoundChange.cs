@@ -47,7 +47,7 @@ public class SoundChange : MonoBehaviour {
 		case "main":	// メイン(遊び中)
 			audio.clip = SoundMain;
 			// エンドレスモードの場合、音を変える
-			if((int)game.intMenuLv == 8){
+			if(game.intMenuLv == 8){
 				audio.clip = SoundEndless;
 			}
 			break;

@@ -39,7 +39,7 @@ public class fallIgaguri : MonoBehaviour {
 
 						flgStatus=enSTATUS.run ;
 						// A small upward push at release before gravity takes over.
-						this.rigidbody.AddForce(Vector2.up*1*120f);
+						this.rigidbody.AddForce(Vector2.up*120f);
 						break;
 					case enSTATUS.feedout:
 						Destroy(this.gameObject);
@@ -59,7 +59,7 @@ public class fallIgaguri : MonoBehaviour {
 		// As a trigger it passes through floor and player during the two seconds before it is
 		// destroyed.
 		this.gameObject.GetComponent<BoxCollider>().isTrigger=true;
-		this.rigidbody.AddForce(Vector2.up * 1 * 120);
+		this.rigidbody.AddForce(Vector2.up * 120);
 	}
 
 	void SetIgaFall(bool bol){

@@ -180,8 +180,7 @@ public class plMove : MonoBehaviour {
                 GetComponent<Rigidbody>().AddForce(Vector2.right * h * forth);
 
                 //向き制御
-                Vector3 vx = new Vector3();
-                vx = objBasket.transform.localPosition;
+                Vector3 vx = objBasket.transform.localPosition;
                 // Facing only changes above 0.1 units per second, so near a stop the player keeps
                 // the last direction; the basket offset follows the facing.
                 if (GetComponent<Rigidbody>().velocity.x < -0.1)
