@@ -72,12 +72,12 @@ public class fallIgaguri : MonoBehaviour {
 		if(other.gameObject.tag == "Player"){
 			audio.PlayOneShot(seHit);
 			FeadOut();
-			plMove a=other.gameObject.GetComponent<plMove>();
+			plMove player=other.gameObject.GetComponent<plMove>();
 			// A player still inside damage time is not damaged again.
-			if(a && 0f < a.GetDamageTime()){
+			if(player && 0f < player.GetDamageTime()){
 				return ;
 			}
-            a.Damaged ();
+            player.Damaged ();
 		}else if(other.gameObject.tag == "Wall_Yuka"){
 			FeadOut();
 		}

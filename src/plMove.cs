@@ -165,19 +165,19 @@ public class plMove : MonoBehaviour {
             if ((dir > 0 && GetComponent<Rigidbody>().velocity.x < maxWalkSpeed) || (dir <0 && GetComponent<Rigidbody>().velocity.x >-maxWalkSpeed))
             {
                 // 加える力の大きさ
-                float forth = 30f;
+                float force = 30f;
                 // The speed ghost cuts the force from 30 to 7.5; the reverse ghost flips it so
                 // input pushes the other way.
                 if(flgObake == enOBAKE.speed)
                 {
-                    forth = forth/4f;
+                    force = force/4f;
                 }
                 if(flgObake == enOBAKE.reverse)
                 {
-                    forth = forth * -1;
+                    force = force * -1;
                 }
                 // 力を加える
-                GetComponent<Rigidbody>().AddForce(Vector2.right * h * forth);
+                GetComponent<Rigidbody>().AddForce(Vector2.right * h * force);
 
                 //向き制御
                 Vector3 vx = objBasket.transform.localPosition;
