@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Drives the menu from the keyboard. Up/down follow the rows' prev/next tags, left/right change
-/// the selected row's value, and enter or z submits it.
+/// the selected row's value, and return, enter or z submits it.
 /// </summary>
 public class MenuMain : MonoBehaviour {
 #region Public
